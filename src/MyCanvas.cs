@@ -119,11 +119,12 @@ public class MyCanvas : MonoBehaviour
     {
         if (Views.Count > 0)
         {
-            if (Views.Peek() != null)
+            BaseView view = Views.Pop();
+            if (view != null)
             {
-                DestroyImmediate(Views.Pop().gameObject);
+                DestroyImmediate(view.gameObject);
             }
-            // History is popped even when the view entry is already destroyed, keeping both lists
+            // Both entries are popped even when the view is already destroyed, keeping the lists
             // aligned.
             Histroy.Pop();
         }

@@ -86,7 +86,7 @@ public class MyTimer : MonoBehaviour {
 		if (mb != null) {
 			return mb.StartCoroutine (delayToDo (todo, delay,repeat));
 		} else {
-			return Do (todo, delay, 0);
+			return Do (todo, delay, repeat);
 		}
 	}
 }

@@ -56,6 +56,7 @@ public class SoundManager : MonoBehaviour
         {
             Sounds[(SoundType)i] = Resources.Load<AudioClip>("AudioClip/" + (SoundType)i);
         }
+        PlayBGM();
 
     }
 
@@ -126,7 +127,7 @@ public class SoundManager : MonoBehaviour
     {
         if (BGMAS != null)
         {
-            if (SoundState && SoundValue > 0)
+            if (SoundState && MusicState && SoundValue > 0)
             {
                 // Music sits at 80% of the effect volume, so a setting of 5 gives 0.4.
                 BGMAS.volume = SoundValue / 10.0f * 0.8f;
@@ -199,8 +200,6 @@ public class SoundManager : MonoBehaviour
             else
                 PlayerPrefs.SetInt("MusicState", 0);
 
-            // CheckBGM reads only SoundState and SoundValue, so this flag does not change music
-            // volume here.
             CheckBGM();
         }
     }

@@ -60,7 +60,7 @@ public class TJAPP : TJAPI {
 	public static void ReviewApp(){
 		TJAPPParam param = new TJAPPParam ();
 		param.id = AppId;
-		Instance. GetComponent<TJAPPInterface> ().ShowMessage (param);
+		Instance. GetComponent<TJAPPInterface> ().ReviewApp (param);
 	}
 	#endregion
 	#endregion

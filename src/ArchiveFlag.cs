@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArchiveFlag : MonoBehaviour
+{
+    public int Y;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 游戏页
+/// </summary>
+public class GameView : View<GameView>
+{
+}

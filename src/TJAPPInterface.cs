@@ -1,0 +1,4 @@
+public interface TJAPPInterface : TJInterface {
+	void ShowMessage(TJAPPParam param);
+	void ReviewApp(TJAPPParam param);
+}

@@ -1,0 +1,4 @@
+public class TJAPPParam {
+	public string msg;
+	public string id;
+}
