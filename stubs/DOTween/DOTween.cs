@@ -31,7 +31,7 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        readonly Component target;
+        internal readonly Component target;
         readonly float duration;
         readonly Func<Action<float>> start;
         Action<float> apply;
@@ -48,7 +48,6 @@ namespace DG.Tweening
             DOTween.Add(this);
         }
 
-        internal Component Target => target;
         internal override bool Alive => target;
 
         internal override float Run(float dt)
@@ -169,7 +168,7 @@ namespace DG.Tweening
 
         /// <summary>Stops every tween on that target without completing it.</summary>
         public static void DOKill(this Component target) =>
-            DOTween.tweens.RemoveAll(t => t is Tweener w && ReferenceEquals(w.Target, target));
+            DOTween.tweens.RemoveAll(t => t is Tweener w && ReferenceEquals(w.target, target));
     }
 
     public static class TweenSettingsExtensions
