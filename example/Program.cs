@@ -100,7 +100,7 @@ public static class Program
 
     /// <summary>Each object under its parent with its active state, local position, text, sprite and
     /// alpha.</summary>
-    public static void Dump(GameObject go, string indent = "")
+    static void Dump(GameObject go, string indent = "")
     {
         string line = string.Format(CultureInfo.InvariantCulture, "{0}{1} [{2}] ({3:0.##}, {4:0.##})", indent, go.name,
             go.activeSelf ? "on" : "off", go.transform.localPosition.x, go.transform.localPosition.y);
