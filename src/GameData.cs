@@ -336,7 +336,7 @@ public class GameData
         {
             // Lines must be read in the same order SaveGameProgress writes them: row, shot
             // position, ball count, revived, ad reward count, then the optional flag row.
-            StreamReader sr = File.OpenText(GameProgressPath);
+            using StreamReader sr = File.OpenText(GameProgressPath);
             // If parsing fails, passRow stays 0.
             int.TryParse(sr.ReadLine(), out passRow);
             string[] shootPosition = sr.ReadLine().Split('|');
@@ -362,7 +362,7 @@ public class GameData
         //load boxes
         if (File.Exists(GameProgressPath_Box))
         {
-            StreamReader sr = File.OpenText(GameProgressPath_Box);
+            using StreamReader sr = File.OpenText(GameProgressPath_Box);
             string[] boxes = sr.ReadToEnd().Trim().Split('\n');
             foreach (string val in boxes) {
                 if (string.IsNullOrEmpty(val))
@@ -380,7 +380,7 @@ public class GameData
         //load props
         if (File.Exists(GameProgressPath_Prop))
         {
-            StreamReader sr = File.OpenText(GameProgressPath_Prop);
+            using StreamReader sr = File.OpenText(GameProgressPath_Prop);
             string[] boxes = sr.ReadToEnd().Trim().Split('\n');
             foreach (string val in boxes)
             {

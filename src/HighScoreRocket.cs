@@ -100,7 +100,8 @@ public class HighScoreRocket : MonoBehaviour
         {
             return;
         }
-        // Blocks repeat taps while the ad runs; only the no-ad result turns it back on.
+        // Blocks repeat taps while the ad runs; the no-ad result, or an ad closed without its
+        // reward, turns it back on.
         enabled = false;
         CallbackInfo c = new CallbackInfo();
         c.Add(TJAD.Result.发放奖励, () => RecketToHighScore());
@@ -109,6 +110,7 @@ public class HighScoreRocket : MonoBehaviour
             enabled = true;
             TJAPP.ShowMessage("No ADS!");
         });
+        c.Add(TJAD.Result.关闭广告, () => enabled = true);
         MyAD.ShowReward(c);
     }
 

@@ -1,7 +1,8 @@
 public class TJAD {
 	public enum Result {
 		发放奖励,
-		没有广告
+		没有广告,
+		关闭广告
 	}
 
 	public class Param {

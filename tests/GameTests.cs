@@ -47,12 +47,17 @@ public class GameTests : Launched
     }
 
     [Fact]
-    public void AnAdLaunchesTheRocketForFree()
+    public void AnAdLaunchesTheRocketForFreeUnlessClosedEarly()
     {
-        Offer(50);
+        HighScoreRocket panel = Offer(50);
         Tap("HighScoreRocket", "AD");
         Assert.Contains("AD: playing a rewarded video", output.ToString());
+        Tap("SDK", "CloseAd");
+        Player.Run(2);
+        Assert.True(panel.enabled);
         Assert.Equal(1, GameControl.Instance.passRow);
+
+        Tap("HighScoreRocket", "AD");
         Player.Run(2);
         Assert.Equal(120, GameControl.Instance.passRow);
         Assert.Equal(50, GameData.Coin);

@@ -1,8 +1,11 @@
 // Stand-in for the ad network's SDK: banners write a line, a reward is always ready, and a rewarded or
-// interstitial ad writes a line and ends 1 s of game time later with the callback's 发放奖励.
+// interstitial ad writes a line and ends 1 s of game time later with the callback's 发放奖励, unless its
+// close button (CloseAd) ends it first with 关闭广告.
 using UnityEngine;
 
 public class AdNetwork : TJComponent, TJAD.IShowBanner, TJAD.IRemoveBanner, TJAD.IShowInsert, TJAD.IShowReward, TJAD.IRewardReady {
+	private CallbackInfo playing;
+
 	public void ShowBanner(TJAD.Param param){
 		Debug.Log ("AD: banner shown");
 	}
@@ -25,6 +28,19 @@ public class AdNetwork : TJComponent, TJAD.IShowBanner, TJAD.IRemoveBanner, TJAD
 
 	private void Play(string kind, CallbackInfo cbi){
 		Debug.Log ("AD: playing a " + kind);
-		MyTimer.Do (this, () => cbi.Run (TJAD.Result.发放奖励), 1f);
+		playing = cbi;
+		MyTimer.Do (this, () => End (cbi, TJAD.Result.发放奖励), 1f);
+	}
+
+	public void CloseAd(){
+		End (playing, TJAD.Result.关闭广告);
+	}
+
+	private void End(CallbackInfo cbi, TJAD.Result result){
+		if (cbi != null && cbi == playing) {
+			playing = null;
+			Debug.Log ("AD: " + result);
+			cbi.Run (result);
+		}
 	}
 }
