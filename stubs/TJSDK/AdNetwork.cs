@@ -39,7 +39,6 @@ public class AdNetwork : TJComponent, TJAD.IShowBanner, TJAD.IRemoveBanner, TJAD
 	private void End(CallbackInfo cbi, TJAD.Result result){
 		if (cbi != null && cbi == playing) {
 			playing = null;
-			Debug.Log ("AD: " + result);
 			cbi.Run (result);
 		}
 	}
