@@ -8,7 +8,7 @@ public class GameControl : MonoBehaviour
 {
     public static GameControl Instance;
 
-    public bool shotting;
+    public bool shooting;
     public int passRow;
     public Vector2 shotPosition;
     public bool revived;

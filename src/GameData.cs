@@ -270,7 +270,7 @@ public class GameData
     /// <summary>
     /// 當前次數可否獲得分享獎勵
     /// </summary>
-    public static bool CheakShareRewardState()
+    public static bool CheckShareRewardState()
     {
         // On a new day the stored date moves to now and the count restarts.
         if (ShareRewardDate.Date < System.DateTime.Now.Date)

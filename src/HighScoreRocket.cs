@@ -73,7 +73,7 @@ public class HighScoreRocket : MonoBehaviour
 
     public void Coin()
     {
-        if (GameControl.Instance.shotting)
+        if (GameControl.Instance.shooting)
         {
             return;
         }
@@ -85,14 +85,14 @@ public class HighScoreRocket : MonoBehaviour
         if (GameData.Coin >= 20)
         {
             GameData.Coin -= 20;
-            RecketToHighScore();
+            RocketToHighScore();
             View<GameView>.Current.Refresh();
         }
     }
 
     public void AD()
     {
-        if (GameControl.Instance.shotting)
+        if (GameControl.Instance.shooting)
         {
             return;
         }
@@ -104,7 +104,7 @@ public class HighScoreRocket : MonoBehaviour
         // reward, turns it back on.
         enabled = false;
         CallbackInfo c = new CallbackInfo();
-        c.Add(TJAD.Result.发放奖励, () => RecketToHighScore());
+        c.Add(TJAD.Result.发放奖励, () => RocketToHighScore());
         c.Add(TJAD.Result.没有广告, () =>
         {
             enabled = true;
@@ -114,7 +114,7 @@ public class HighScoreRocket : MonoBehaviour
         MyAD.ShowReward(c);
     }
 
-    private void RecketToHighScore()
+    private void RocketToHighScore()
     {
         // Disabling also sends later MoveDown calls into the fade-and-close branch.
         enabled = false;

@@ -44,10 +44,10 @@ public class MyCanvas : MonoBehaviour
     /// <summary>
     /// Kept in step with Views; index 0 of each describes the current screen.
     /// </summary>
-    public StackList<ViewInfo> Histroy = new StackList<ViewInfo>();
+    public StackList<ViewInfo> History = new StackList<ViewInfo>();
     public StackList<BaseView> Views = new StackList<BaseView>();
     public string debugCurrent;
-    public List<string> debugHistroy;
+    public List<string> debugHistory;
 
     void Awake()
     {
@@ -98,7 +98,7 @@ public class MyCanvas : MonoBehaviour
 
     public void RefreshCurrentView()
     {
-        ViewInfo info = Histroy.Peek();
+        ViewInfo info = History.Peek();
         RemoveCurrentView();
         info.GetInstance();
         debug();
@@ -109,7 +109,7 @@ public class MyCanvas : MonoBehaviour
         if (Views.Count > 0 && Views.Peek() != null)
         {
             // Destroys only the object and leaves both entries, so the top of Views reads as null
-            // until ReturnLastView or RefreshCurrentView rebuilds it from Histroy.
+            // until ReturnLastView or RefreshCurrentView rebuilds it from History.
             DestroyImmediate(Views.Peek().gameObject);
         }
         debug();
@@ -126,7 +126,7 @@ public class MyCanvas : MonoBehaviour
             }
             // Both entries are popped even when the view is already destroyed, keeping the lists
             // aligned.
-            Histroy.Pop();
+            History.Pop();
         }
         debug();
     }
@@ -155,7 +155,7 @@ public class MyCanvas : MonoBehaviour
     public void ReturnRoot()
     {
         // Leaves only the root entry, which is then rebuilt; an empty history makes Peek throw.
-        while (Histroy.Count > 1)
+        while (History.Count > 1)
         {
             RemoveCurrentView();
         }
@@ -164,9 +164,9 @@ public class MyCanvas : MonoBehaviour
 
     public void ReturnTo(ViewInfo info)
     {
-        for (int i = 0; i < Histroy.Count; i++)
+        for (int i = 0; i < History.Count; i++)
         {
-            if (Histroy[i] == info)
+            if (History[i] == info)
             {
                 // Index i is the number of steps back; i of 0 pops nothing. An unknown info
                 // changes nothing.
@@ -186,10 +186,10 @@ public class MyCanvas : MonoBehaviour
         // Reads the lists one frame later, after the current navigation has run.
         yield return 1;
         debugCurrent = CurrentViewName;
-        debugHistroy = new List<string>();
-        foreach (ViewInfo item in Histroy)
+        debugHistory = new List<string>();
+        foreach (ViewInfo item in History)
         {
-            debugHistroy.Add(item.Path);
+            debugHistory.Add(item.Path);
         }
     }
 }

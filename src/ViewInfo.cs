@@ -10,14 +10,14 @@ public class ViewInfo
     }
 
     /// <summary>
-    /// Makes the view under MyCanvas.Main and pushes it with this info, keeping Histroy and Views in
+    /// Makes the view under MyCanvas.Main and pushes it with this info, keeping History and Views in
     /// step.
     /// </summary>
     public BaseView GetInstance()
     {
         BaseView view = PrefabManager.New(Path).GetComponent<BaseView>();
         view.transform.SetParent(MyCanvas.Main.transform, false);
-        MyCanvas.Main.Histroy.Push(this);
+        MyCanvas.Main.History.Push(this);
         MyCanvas.Main.Views.Push(view);
         return view;
     }

@@ -48,11 +48,11 @@ public class DataTests : Launched
     [Fact]
     public void TheShareRewardComesTwiceADay()
     {
-        Assert.True(GameData.CheakShareRewardState());
-        Assert.True(GameData.CheakShareRewardState());
-        Assert.False(GameData.CheakShareRewardState());
+        Assert.True(GameData.CheckShareRewardState());
+        Assert.True(GameData.CheckShareRewardState());
+        Assert.False(GameData.CheckShareRewardState());
         GameData.ShareRewardDate = DateTime.Now.AddDays(-1);
-        Assert.True(GameData.CheakShareRewardState());
+        Assert.True(GameData.CheckShareRewardState());
     }
 
     [Fact]

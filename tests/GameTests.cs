@@ -34,10 +34,10 @@ public class GameTests : Launched
         Assert.Equal(19, GameData.Coin);
 
         GameData.Coin = 50;
-        GameControl.Instance.shotting = true;
+        GameControl.Instance.shooting = true;
         Tap("HighScoreRocket", "Coin");
         Assert.Equal(50, GameData.Coin);
-        GameControl.Instance.shotting = false;
+        GameControl.Instance.shooting = false;
 
         Tap("HighScoreRocket", "Coin");
         Player.Run(3);

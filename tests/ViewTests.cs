@@ -14,13 +14,13 @@ public class ViewTests : Launched
     }
 
     [Fact]
-    public void NavigationKeepsHistroyAndViewsInStep()
+    public void NavigationKeepsHistoryAndViewsInStep()
     {
         Launch();
         MyCanvas canvas = MyCanvas.Main;
         canvas.IntoView(View<HowToPlayView>.Info);
         canvas.IntoView(View<GameView>.Info);
-        Assert.Equal(new[] { View<GameView>.Info, View<HowToPlayView>.Info, View<MainMenuView>.Info }, canvas.Histroy);
+        Assert.Equal(new[] { View<GameView>.Info, View<HowToPlayView>.Info, View<MainMenuView>.Info }, canvas.History);
         Assert.True(canvas.Views[1] == null);
 
         // Returning rebuilds the screen that IntoView closed.
@@ -35,20 +35,20 @@ public class ViewTests : Launched
 
         canvas.IntoView(View<GameView>.Info);
         canvas.ReturnTo(View<MainMenuView>.Info);
-        Assert.Equal(new[] { View<MainMenuView>.Info }, canvas.Histroy);
+        Assert.Equal(new[] { View<MainMenuView>.Info }, canvas.History);
         Assert.IsType<MainMenuView>(canvas.Views.Single());
 
         canvas.IntoView(View<GameView>.Info);
         canvas.ReturnTo(View<HowToPlayView>.Info);
-        Assert.Equal(2, canvas.Histroy.Count);
+        Assert.Equal(2, canvas.History.Count);
 
         canvas.IntoView(View<HowToPlayView>.Info);
         canvas.ReturnRoot();
-        Assert.Equal(new[] { View<MainMenuView>.Info }, canvas.Histroy);
+        Assert.Equal(new[] { View<MainMenuView>.Info }, canvas.History);
         Assert.IsType<MainMenuView>(canvas.Views.Single());
 
         canvas.RemoveCurrentView();
-        Assert.Empty(canvas.Histroy);
+        Assert.Empty(canvas.History);
         Assert.Empty(canvas.Views);
     }
 
@@ -74,7 +74,7 @@ public class ViewTests : Launched
         Tap("HowToPlayView(Clone)", "ReturnLastView");
         Player.Run(1);
         Assert.IsType<MainMenuView>(MyCanvas.Main.CurrentView);
-        Assert.Single(MyCanvas.Main.Histroy);
+        Assert.Single(MyCanvas.Main.History);
     }
 
     [Fact]
