@@ -381,8 +381,8 @@ public class GameData
         if (File.Exists(GameProgressPath_Prop))
         {
             using StreamReader sr = File.OpenText(GameProgressPath_Prop);
-            string[] boxes = sr.ReadToEnd().Trim().Split('\n');
-            foreach (string val in boxes)
+            string[] props = sr.ReadToEnd().Trim().Split('\n');
+            foreach (string val in props)
             {
                 if (string.IsNullOrEmpty(val))
                     continue;

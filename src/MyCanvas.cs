@@ -53,7 +53,7 @@ public class MyCanvas : MonoBehaviour
     {
         Main = this;
         Application.targetFrameRate = 60;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Balanced by ProtectImage.Sub in Start, 0.1 s after the first view opens.
         ProtectImage.Add(false);
     }
