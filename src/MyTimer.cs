@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 
 /// <summary>
-/// Do any MonoBehaviour of the game's TimePoint.
+/// Runs actions later, on its own object or on any MonoBehaviour, and keeps the game's TimePoint.
 /// </summary>
 public class MyTimer : MonoBehaviour {
 	/// <summary>
